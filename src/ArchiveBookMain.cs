@@ -23,4 +23,10 @@ namespace ArchiveBook
         public string Description { get; set; }
         public int CtgStorageTerm { get; set; }
     }
+
+    public class PrintingInterval
+    {
+        public string YearFrom { get; set; }
+        public string YearTo { get; set; }
+    }
 }
