@@ -2871,6 +2871,7 @@ namespace ArchiveBook
             element_style.Setters.Add(new Setter(TextBlock.TextWrappingProperty, TextWrapping.Wrap));
             element_style.Setters.Add(new Setter(TextBlock.VerticalAlignmentProperty, VerticalAlignment.Center));
             column.ElementStyle = element_style;
+            column.Binding = new System.Windows.Data.Binding("[" + e.PropertyName + "]");     // The row's indexer takes a header with "." whole
         }
 
 
