@@ -29,7 +29,7 @@ namespace ArchiveBook
 
         internal static bool MaximizedScreenAtStart = false;
         internal static bool MultipleEntries = false;
-        internal static int LanguageIndex = 0;      // 0:= Serbian Cyrillic; 1:= Serbian Latin
+        internal static int LanguageIndex = 0;      // 0:= Serbian Cyrillic; 1:= Serbian Latin; 2:= English, set only in the settings file
 
         internal static string FullCompanyName = "";
         internal static string FullAddress = "";
