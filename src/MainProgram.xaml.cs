@@ -104,7 +104,7 @@ namespace ArchiveBook
                                     "Класификациона ознака",
                                     "Назив",
                                     "Опис",
-                                    "Рок чуванја"
+                                    "Рок чувања"
         };
 
 
@@ -2064,7 +2064,7 @@ namespace ArchiveBook
 
                         if (StartYear > EndYear)
                         {
-                            errorHeader += "\r\n" + TextConversion.Translate("Godina nastanka DO je manja od godine nastanka DO") + Environment.NewLine;
+                            errorHeader += "\r\n" + TextConversion.Translate("Godina nastanka DO je manja od godine nastanka OD") + Environment.NewLine;
                             MessageLength += MessageLengthIncrement;
                         }
                         else
