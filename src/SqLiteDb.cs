@@ -45,18 +45,24 @@ namespace ArchiveBook
             connection.Open();
             using (var ReturnTable = new DataTable())
             {
-                using (var adapter = new SQLiteDataAdapter(query, connection))
+                try
                 {
-                    if (columnIndexToConvert >= 0)  //for convert int to string, because of translate
+                    using (var adapter = new SQLiteDataAdapter(query, connection))
                     {
-                        adapter.FillSchema(ReturnTable, SchemaType.Source);
-                        ReturnTable.Columns[columnIndexToConvert].DataType = typeof(string);
+                        if (columnIndexToConvert >= 0)  //for convert int to string, because of translate
+                        {
+                            adapter.FillSchema(ReturnTable, SchemaType.Source);
+                            ReturnTable.Columns[columnIndexToConvert].DataType = typeof(string);
+                        }
+                        if (MainProgram.SubjectIndex == 1 && ReturnTable.Columns.Count > 1) //setting max string lenght for colums, once the schema is loaded
+                            ReturnTable.Columns[1].MaxLength = 12;
+                        adapter.Fill(ReturnTable);
                     }
-                    if (MainProgram.SubjectIndex == 1) //setting max string lenght for colums
-                        ReturnTable.Columns[1].MaxLength = 12;
-                    adapter.Fill(ReturnTable);
                 }
-                connection.Close();
+                finally
+                {
+                    connection.Close();
+                }
                 if (ReturnTable.Columns.Count > 0 && Headername != null)
                 {
                     try
