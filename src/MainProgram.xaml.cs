@@ -2074,11 +2074,11 @@ namespace ArchiveBook
                             if (ClassificationSignComboBox.Text != "")
                             {
                                 string Query;
-                                string Zero = "";
+                                string ExcludeEditedRow = "";
                                 // In modify mode the edited row is left out of the search,
                                 // otherwise it would always overlap with itself.
                                 if (OperationIndex == (int)Operation.Modify)
-                                    Zero = " AND NOT SERIALNUMBER = " + SqlNumber(SerialNumberTextBox.Text);
+                                    ExcludeEditedRow = " AND NOT SERIALNUMBER = " + SqlNumber(SerialNumberTextBox.Text);
 
                                 // Finds rows with the same sign whose period overlaps the new one.
                                 // A row matches if it strictly encloses the new period, or if its
@@ -2089,7 +2089,7 @@ namespace ArchiveBook
                                 // as intended. SQLite column names are case-insensitive, so
                                 // DocClassificationSign here finds the same column that the insert
                                 // and update write as DoCClassificationSign.
-                                Query = "SELECT * FROM Main WHERE DocClassificationSign = '" + SqlText(ClassificationSignComboBox.Text) + "'" + Zero + " " +
+                                Query = "SELECT * FROM Main WHERE DocClassificationSign = '" + SqlText(ClassificationSignComboBox.Text) + "'" + ExcludeEditedRow + " " +
                                          string.Format("AND ((DocCreationYear < {0} AND DocCessationYear > {1})", StartYear, EndYear) +
                                          string.Format("OR (DocCreationYear >= {0} AND DocCreationYear <= {1} ", StartYear, EndYear) +
                                          string.Format("OR DocCessationYear >= {0} AND DocCessationYear <= {1}))", StartYear, EndYear);
@@ -2829,9 +2829,9 @@ namespace ArchiveBook
         /// </summary>
         internal void LoadArchBookDataGrid()
         {
-            string queries, subject;
+            string query, subject;
             string[] headers;
-            int ReduceLastColumns;
+            int StorageTermColumn;
             string OrderBy;
 
             if (SubjectIndex == (int)Subject.Book)
@@ -2840,21 +2840,21 @@ namespace ArchiveBook
                 // A LanguageIndex above 0 selects the Latin headers and 0 the Cyrillic ones, as in
                 // SetupLabels.
                 headers = AppConfigSettings.LanguageIndex > 0 ? MainTableHeaderNameSrb : MainTableHeaderNameSrbCyr;
-                ReduceLastColumns = 6;
+                StorageTermColumn = 6;
                 OrderBy = " ORDER BY SerialNumber DESC";    // Otherwise it is sorted in creation time
             }
             else
             {
                 subject = "Categories";
                 headers = AppConfigSettings.LanguageIndex > 0 ? DocCategoryTableHeaderNameSrb : DocCategoryTableHeaderNameSrbCyr;
-                ReduceLastColumns = 3;
+                StorageTermColumn = 3;
                 // Without ORDER BY, SQLite gives no guaranteed row order.
                 OrderBy = "";
             }
 
-            queries = "SELECT * from " + subject + OrderBy;
+            query = "SELECT * from " + subject + OrderBy;
 
-            System.Data.DataTable table = SqLiteDb.GetDataTable(queries, headers, ReduceLastColumns);
+            System.Data.DataTable table = SqLiteDb.GetDataTable(query, headers, StorageTermColumn);
 
             // Setting a new view clears the current selection.
             ArchBookDataGrid.ItemsSource = table.DefaultView;
@@ -3949,19 +3949,19 @@ namespace ArchiveBook
                 // not the count of stored rows.
                 if (Operations.GetNumberFromString(SerialNumberTextBox.Text, 0) > DemoInputLimit)
                 {
-                    string header;
+                    string icon;
 
                     // Called with false when the entry panel opens, so the user gets an early
                     // warning. The blocking call, with the default true, comes from validation
                     // when OK is pressed.
                     if (Prohibition)
-                        header = CancelIcon;
+                        icon = CancelIcon;
                     else
-                        header = WarningIcon;
+                        icon = WarningIcon;
 
                     CustomMessageBox_Show(string.Format("Demo verzija programa ograničava operaciju unosa preko {0} dokumenata.", DemoInputLimit),
                                           "Limitacija Demo verzije",
-                                          header,
+                                          icon,
                                           4500);
                     return true;
                 }
