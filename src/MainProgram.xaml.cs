@@ -23,7 +23,7 @@ using System.Drawing.Printing;
 namespace ArchiveBook
 {
     /// <summary>
-    /// Interaction logic for MainWindow.xaml
+    /// Interaction logic for MainProgram.xaml
     /// </summary>
     public partial class MainProgram : Window
     {
@@ -1858,7 +1858,7 @@ namespace ArchiveBook
 
 
                 // Are multiple input operations allowed, and are we in input mode, otherwise hide panel...
-                if (OperationIndex == (int)Operation.NewEntry && AppConfigSettings.MultipleEntries)    // 1
+                if (OperationIndex == (int)Operation.NewEntry && AppConfigSettings.MultipleEntries)
                 {
                     // This runs after a failed save as well as a successful one. Hiding the panel
                     // and pausing half a second makes the fresh empty form visibly replace the
@@ -2940,7 +2940,7 @@ namespace ArchiveBook
             if (classSignIndex < 0) classSignIndex = 0;
             ClassificationSignComboBox.SelectedIndex = classSignIndex;
             DocContentTextBox.Text = row.Row.ItemArray[5].ToString();
-            DocDescriptionReadOnlyTextBox.Text = DocDescriptionReadOnlyTextBox.Text = DocCategories.Rows[classSignIndex]["Description"].ToString();
+            DocDescriptionReadOnlyTextBox.Text = DocCategories.Rows[classSignIndex]["Description"].ToString();
             DocStorageTermTextBox.Text = row.Row.ItemArray[6].ToString();
             DocCtgApprovalNumTextBox.Text = row.Row.ItemArray[7].ToString();
             QuantityTextBox.Text = row.Row.ItemArray[8].ToString();
@@ -3217,8 +3217,7 @@ namespace ArchiveBook
             {
                 // List of time definition
 
-                List<PrintingInterval>  PrintingIntervals = new List<PrintingInterval>();
-                PrintingIntervals.Clear();
+                List<PrintingInterval> PrintingIntervals = new List<PrintingInterval>();
                 // The report takes the interval as a data source, so it is wrapped in a
                 // one-element list.
                 PrintingIntervals.Add(new PrintingInterval() { YearFrom = YearFrom, YearTo = YearTo });
@@ -3918,11 +3917,11 @@ namespace ArchiveBook
             // input meanwhile. Other handlers, including clicks, can therefore run before this
             // call returns.
             DispatcherFrame frame = new DispatcherFrame();
-            new Thread((ThreadStart)(() =>
+            new Thread(() =>
             {
                 Thread.Sleep(miliseconds);
                 frame.Continue = false;
-            })).Start();
+            }).Start();
             Dispatcher.PushFrame(frame);
         }
 

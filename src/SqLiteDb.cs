@@ -54,7 +54,7 @@ namespace ArchiveBook
                             adapter.FillSchema(ReturnTable, SchemaType.Source);
                             ReturnTable.Columns[columnIndexToConvert].DataType = typeof(string);
                         }
-                        if (MainProgram.SubjectIndex == 1 && ReturnTable.Columns.Count > 1) //setting max string lenght for colums, once the schema is loaded
+                        if (MainProgram.SubjectIndex == (int)Subject.Book && ReturnTable.Columns.Count > 1) //setting max string lenght for colums, once the schema is loaded
                             ReturnTable.Columns[1].MaxLength = 12;
                         adapter.Fill(ReturnTable);
                     }
@@ -84,15 +84,15 @@ namespace ArchiveBook
                                 if (YearNumber > 0)
                                     translateText = $"{YearNumber} " + TextConversion.Translate("godina");
                                 else if (YearNumber < 0)
-                                    translateText = $"" + TextConversion.Translate("Trajno");
+                                    translateText = TextConversion.Translate("Trajno");
                                 else if (YearNumber == 0)
-                                    translateText = $"" + TextConversion.Translate("Nedefinisan");
+                                    translateText = TextConversion.Translate("Nedefinisan");
                                 ReturnTable.Rows[i][columnIndexToConvert] = translateText;
                             }
                         }
 
 
-                        if (MainProgram.SubjectIndex == 1)
+                        if (MainProgram.SubjectIndex == (int)Subject.Book)
                         {
                             for (int i = 0; i < ReturnTable.Rows.Count; i++)
                             {
@@ -150,9 +150,8 @@ namespace ArchiveBook
             try
             {
                 connection.Open();
-                SQLiteDataReader myreader = null;
                 SQLiteCommand cmd = new SQLiteCommand(querytext, connection);
-                myreader = cmd.ExecuteReader();
+                SQLiteDataReader myreader = cmd.ExecuteReader();
                 while (myreader.Read())
                 {
                     result += myreader[0].ToString();
