@@ -3532,7 +3532,7 @@ namespace ArchiveBook
             RegistrationTypeComboBox.Text = TextConversion.Translate(Register.RegistrationTypes_Ser[Register.RegistrationType]);
 
 
-            if (Register.RegistrationPeriod != 6)  // Unlimited
+            if (Register.RegistrationPeriod != Register.UnlimitedPeriod)
                 if (DateTime.Today > Register.RegistrationExpirationDate)
                     RegistrationDatePicker.SelectedDate = DateTime.Today;
                 else
@@ -3567,7 +3567,7 @@ namespace ArchiveBook
             RegistrationDateInfo.Text = Operations.GetSerbianFormattedDate(Register.RegistrationModifyDate) +
                 ((Register.RegistrationIssueDate < Register.RegistrationModifyDate) ? (" (" + Operations.GetSerbianFormattedDate(Register.RegistrationIssueDate) + ")") : "");
 
-            if (Register.RegistrationPeriod == 6)
+            if (Register.RegistrationPeriod == Register.UnlimitedPeriod)
                 ExpirationExactDate.Text = TextConversion.Translate("Neograničen", "Unlimited");
             else
             {

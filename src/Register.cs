@@ -25,7 +25,7 @@ namespace ArchiveBook
     {
         internal static readonly string[] RegistrationTypes_Ser = { "Probna", "Lična", "Poslovna", "Studentska", "Obrazovna", "Državna", "Neprofitna" };
         internal static readonly string[] RegistrationPeriod_Ser = { "14 dana", "30 dana", "90 dana", "180 dana", "Jedna godina", "10 godina", "Neograničen" };
-        private const int UnlimitedPeriod = 6;
+        internal const int UnlimitedPeriod = 6;
 
         // The registration key is cut to this many characters, five groups of five.
         private const int RegistrationKeyLength = 25;
